@@ -139,6 +139,23 @@ namespace DRAVEVIO.Robotics.Tps.Controls.Tests
 				Assert.Equal(Color.Blue.ToArgb(), _bitmap.GetPixel(52, 45).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), _bitmap.GetPixel(72, 60).ToArgb());
 			}
+
+			// A caption wider than its icon centres the highlight on the caption; a disabled
+			// caption is drawn in DisabledColor.
+			_items[0].ItemText = "A caption much wider than the icon";
+			_items[1].Enabled = false;
+			_browser.OffsetX = 150;
+			_browser.Width = 400;
+			_browser.DisabledColor = Color.Orange;
+			using(Bitmap _bitmap = _browser.PaintToBitmap())
+			{
+				Assert.Equal(_highlight.ToArgb(), _bitmap.GetPixel(130, 45).ToArgb());
+				int _disabledInk = 0;
+				for(int x = 197; x < 237; x++)
+					for(int y = 80; y < 99; y++)
+						if(_bitmap.GetPixel(x, y).ToArgb() == Color.Orange.ToArgb()) _disabledInk++;
+				Assert.True(_disabledInk > 5, "disabled caption pixels: " + _disabledInk);
+			}
 		}
 
 		[Fact]
