@@ -150,6 +150,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						// disposed item stays reachable through the control.
 						_pen.Dispose();
 						_solidBrush.Dispose();
+						_imageAttribute.Dispose();
 
 						if(_TpsJoggingPropertyBrowserItemArr.Count > 0)
 						{
@@ -276,14 +277,15 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						}
 
 						// The image rectangle is sized from image, even when imageSelected is the
-						// one drawn. image must therefore be set, and both images are expected to
-						// share its size.
-						Rectangle _rect = new Rectangle(_positionX, _positionY + (base.Height-_TpsJoggingPropertyBrowserItem.Height)/2, _TpsJoggingPropertyBrowserItem.image.Width, _TpsJoggingPropertyBrowserItem.image.Height);
+						// one drawn, so both images are expected to share its size. Without image
+						// it is sized from imageSelected, and without either no icon is drawn.
+						Size _imageSize = _TpsJoggingPropertyBrowserItem.image != null ? _TpsJoggingPropertyBrowserItem.image.Size : (_TpsJoggingPropertyBrowserItem.imageSelected != null ? _TpsJoggingPropertyBrowserItem.imageSelected.Size : Size.Empty);
+						Rectangle _rect = new Rectangle(_positionX, _positionY + (base.Height-_TpsJoggingPropertyBrowserItem.Height)/2, _imageSize.Width, _imageSize.Height);
 
 						if(_TpsJoggingPropertyBrowserItem.Pressed)
 						{
 							if(_TpsJoggingPropertyBrowserItem.imageSelected != null) e.Graphics.DrawImage(_TpsJoggingPropertyBrowserItem.imageSelected, _rect, 
-								0, 0, _TpsJoggingPropertyBrowserItem.image.Width, _TpsJoggingPropertyBrowserItem.image.Height, GraphicsUnit.Pixel, this._imageAttribute);
+								0, 0, _imageSize.Width, _imageSize.Height, GraphicsUnit.Pixel, this._imageAttribute);
 						}
 						else
 						{
@@ -332,9 +334,10 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 				}
 
 				// The redraw rectangle spans the highlight of the last item plus its caption: 4 px
-				// margin, 9 px padding and the caption height. Its X and Width are not adjusted
-				// per item.
-				_redrawRect.X = _offsetX - 4;
+				// margin, 9 px padding and the caption height. It starts at the left edge, so a
+				// first caption and highlight wider than the icon are covered too; its Width is not
+				// adjusted per item.
+				_redrawRect.X = 0;
 				_redrawRect.Y = _offsetY + (base.Height - _redrawRect.Height)/2 -4;
 				_redrawRect.Height = _redrawRect.Height + 9 + (int)_strSize.Height ;
 
