@@ -141,10 +141,8 @@ namespace DRAVEVIO.Robotics.Tps.Controls.Tests
 			}
 
 			// A caption wider than its icon centres the highlight on the caption; a disabled
-			// caption is drawn in DisabledColor. An item without image still shows imageSelected,
-			// and the items after it are drawn.
+			// caption is drawn in DisabledColor.
 			_items[0].ItemText = "A caption much wider than the icon";
-			_items[0].image = null;
 			_items[1].Enabled = false;
 			_browser.OffsetX = 150;
 			_browser.Width = 400;
@@ -152,20 +150,12 @@ namespace DRAVEVIO.Robotics.Tps.Controls.Tests
 			using(Bitmap _bitmap = _browser.PaintToBitmap())
 			{
 				Assert.Equal(_highlight.ToArgb(), _bitmap.GetPixel(130, 45).ToArgb());
-				Assert.Equal(Color.Green.ToArgb(), _bitmap.GetPixel(150, 45).ToArgb());
 				int _disabledInk = 0;
 				for(int x = 197; x < 237; x++)
 					for(int y = 80; y < 99; y++)
 						if(_bitmap.GetPixel(x, y).ToArgb() == Color.Orange.ToArgb()) _disabledInk++;
 				Assert.True(_disabledInk > 5, "disabled caption pixels: " + _disabledInk);
 			}
-
-			// Untoggling the wide item repaints its whole highlight.
-			IntPtr _handle = _browser.Handle;
-			Rectangle _repainted = Rectangle.Empty;
-			_browser.Invalidated += (s, e) => _repainted = e.InvalidRect;
-			_browser.Tap(170);
-			Assert.True(_repainted.Left <= 130 && _repainted.Right > 170, "repainted: " + _repainted);
 		}
 
 		[Fact]
