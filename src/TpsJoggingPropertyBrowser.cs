@@ -156,7 +156,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						{
 							for(int i = _TpsJoggingPropertyBrowserItemArr.Count; i > 0; i--)
 							{
-								((TpsJoggingPropertyBrowserItem)_TpsJoggingPropertyBrowserItemArr[i-1]).Dispose();
+								_TpsJoggingPropertyBrowserItemArr[i-1].Dispose();
 							}
 							_TpsJoggingPropertyBrowserItemArr.Clear();
 						}
@@ -244,7 +244,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						// starts at 154. OnMouseDown repeats this sum, so both must stay in step.
 						for(int j = 0; j < i; j++)
 						{
-							_positionX += ((TpsJoggingPropertyBrowserItem)_TpsJoggingPropertyBrowserItemArr[j]).Width + _paddingX;
+							_positionX += _TpsJoggingPropertyBrowserItemArr[j].Width + _paddingX;
 						}
 						_positionY = base.ClientRectangle.Y + _offsetY;
 
@@ -362,7 +362,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						_positionX = _offsetX;
 						for(int j = 0; j < i; j++)
 						{
-							_positionX += ((TpsJoggingPropertyBrowserItem)_TpsJoggingPropertyBrowserItemArr[j]).Width + _paddingX;
+							_positionX += _TpsJoggingPropertyBrowserItemArr[j].Width + _paddingX;
 						}
 						TpsJoggingPropertyBrowserItem _TpsJoggingPropertyBrowserItem = _TpsJoggingPropertyBrowserItemArr[i];
 						_positionXNext = _positionX + _TpsJoggingPropertyBrowserItem.Width;
