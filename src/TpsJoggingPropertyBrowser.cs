@@ -375,12 +375,11 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 							if(_TpsJoggingPropertyBrowserItem.Enabled == false) return;
 							if(_TpsJoggingPropertyBrowserItem.Pressed)
 							{
-								TpsJoggingPropertyBrowserItem _JBItem = _TpsJoggingPropertyBrowserItem;
 								// Pressed and Selected always change together, so a tap toggles
 								// both.
-								_JBItem.Pressed = false;
-								_JBItem.Selected = false;
-								_TpsJoggingPropertyBrowserItemArr[i] = _JBItem;
+								_TpsJoggingPropertyBrowserItem.Pressed = false;
+								_TpsJoggingPropertyBrowserItem.Selected = false;
+								_TpsJoggingPropertyBrowserItemArr[i] = _TpsJoggingPropertyBrowserItem;
 								// The event carries the new pressed state and the item's index.
 								// The strip's listeners hear first, then the item's.
 								TpsJoggingPropertyBrowserEventArgs _TpsJoggingPropertyBrowserEventArgs = new TpsJoggingPropertyBrowserEventArgs(false);
@@ -392,10 +391,9 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 							{
 								if(_TpsJoggingPropertyBrowserItem.Enabled == true)
 								{
-									TpsJoggingPropertyBrowserItem _JBItem = _TpsJoggingPropertyBrowserItem;
-									_JBItem.Pressed = true;
-									_JBItem.Selected = true;
-									_TpsJoggingPropertyBrowserItemArr[i] = _JBItem;
+									_TpsJoggingPropertyBrowserItem.Pressed = true;
+									_TpsJoggingPropertyBrowserItem.Selected = true;
+									_TpsJoggingPropertyBrowserItemArr[i] = _TpsJoggingPropertyBrowserItem;
 									TpsJoggingPropertyBrowserEventArgs _TpsJoggingPropertyBrowserEventArgs = new TpsJoggingPropertyBrowserEventArgs(true);
 									_TpsJoggingPropertyBrowserEventArgs.ItemIndex = i;
 									OnTpsJoggingPropertyBrowserPressed(_TpsJoggingPropertyBrowserEventArgs);
