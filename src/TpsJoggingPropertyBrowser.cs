@@ -290,7 +290,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls
 						else
 						{
 							if(_TpsJoggingPropertyBrowserItem.image != null) e.Graphics.DrawImage(_TpsJoggingPropertyBrowserItem.image, _rect,
-                                0, 0, _TpsJoggingPropertyBrowserItem.image.Width, _TpsJoggingPropertyBrowserItem.image.Height, GraphicsUnit.Pixel, this._imageAttribute);
+                                0, 0, _imageSize.Width, _imageSize.Height, GraphicsUnit.Pixel, this._imageAttribute);
 						}
 	
 						// The caption is positioned from _x, a running total that equals the
